@@ -27,13 +27,11 @@ namespace LANNOTRA
 		public byte TT;
 		public int useProtocol;
 
-		private TcpClient client;
 		private NetworkStream stream;
 
 		public CIO(string host, int port)
 		{
-			client = new TcpClient(host, port);
-			stream = client.GetStream();
+			stream = new TcpClient(host, port).GetStream();
 			stream.ReadTimeout = 1000;
 		}
 

@@ -36,7 +36,7 @@ namespace Tests
 			return panel.Controls[name].Text;
 		}
 
-		private static void Type(LinearCtrl panel, string name, string text)
+		private static void Enter(LinearCtrl panel, string name, string text)
 		{
 			panel.Controls[name].Text = text;
 		}
@@ -102,14 +102,14 @@ namespace Tests
 			panel.UpdateLinearMap(new byte[] { 0, 0 });
 			panel.UpdateLinearMap(new byte[] { 0, 0 });
 
-			Type(panel, "txtSourceLow0", "20000");
-			Type(panel, "txtSourceHigh0", "-30000");
-			Type(panel, "txtTargetLow0", "1.5");
-			Type(panel, "txtTargetHigh0", "-4");
-			Type(panel, "txtSourceLow1", "3");
-			Type(panel, "txtSourceHigh1", "4");
-			Type(panel, "txtTargetLow1", "5");
-			Type(panel, "txtTargetHigh1", "6");
+			Enter(panel, "txtSourceLow0", "20000");
+			Enter(panel, "txtSourceHigh0", "-30000");
+			Enter(panel, "txtTargetLow0", "1.5");
+			Enter(panel, "txtTargetHigh0", "-4");
+			Enter(panel, "txtSourceLow1", "3");
+			Enter(panel, "txtSourceHigh1", "4");
+			Enter(panel, "txtTargetLow1", "5");
+			Enter(panel, "txtTargetHigh1", "6");
 			Click(panel);
 
 			Assert.Equal(new float[,] { { -15000, 15000, 1.5f, -4 }, { 3, 4, 5, 6 } }, module.values);
@@ -127,7 +127,7 @@ namespace Tests
 			LinearCtrl panel = Open(Connect(module.port, "87016", 0), new byte[] { 0, 0 });
 			panel.UpdateLinearMap(new byte[] { 0, 0 });
 
-			Type(panel, "txtSourceHigh0", "3");
+			Enter(panel, "txtSourceHigh0", "3");
 			panel.UpdateLinearMap(new byte[] { 0, 0 });
 			Assert.Equal(0, module.values[0, 1]);
 
@@ -147,8 +147,8 @@ namespace Tests
 			module.linearMode = true;
 			LinearCtrl panel = Open(Connect(module.port, "87016", 0), new byte[] { 5, 5 });
 			Assert.Equal("", Text(panel, "txtTargetLow1"));
-			Type(panel, "txtTargetLow0", "8");
-			Type(panel, "txtTargetLow1", "7");
+			Enter(panel, "txtTargetLow0", "8");
+			Enter(panel, "txtTargetLow1", "7");
 			Click(panel);
 			Assert.Equal("+008.000", Text(panel, "txtTargetLow0"));
 			Assert.Equal("7", Text(panel, "txtTargetLow1"));
@@ -172,9 +172,9 @@ namespace Tests
 			module.linearMode = true;
 			module.values[0, 3] = 9;
 			LinearCtrl panel = Open(Connect(module.port, "87016", 0), new byte[] { 5, 5 });
-			Type(panel, "txtTargetLow0", "+002.500");
-			Type(panel, "txtTargetHigh0", "");
-			Type(panel, "txtTargetLow1", "abc");
+			Enter(panel, "txtTargetLow0", "+002.500");
+			Enter(panel, "txtTargetHigh0", "");
+			Enter(panel, "txtTargetLow1", "abc");
 			Click(panel);
 			Assert.Equal(2.5f, module.values[0, 2]);
 			Assert.Equal(0, module.values[0, 3]);
