@@ -22,7 +22,7 @@ namespace LANNOTRA
 		/// <summary>
 		/// Clamp limits indexed [channel, type code]. The first index has slots for channels 0 and
 		/// 1 only, and the second covers every byte type code. Entries stay 0 until UpdateLinearMap
-		/// stores limits for that channel and type.
+		/// stores limits for that channel and type; until then UpdateLinear clamps nothing.
 		/// </summary>
 		private float[,] rangeL = new float[2,256];
         private float[,] rangeH = new float[2,256];
@@ -159,12 +159,12 @@ namespace LANNOTRA
 						// Swapping comes before clamping so each bound is checked against the
 						// right limit. With limits [-2.5, 2.5], low "5" and high "-3" become -3
 						// and 5, then clamp to -2.5 and 2.5. Only the source values are clamped;
-						// target values are sent as typed.
-						if ( Utility.Str2Float(txtSourceLow0.Text) < rangeL[i, type] )
+						// target values are sent as typed. Limits not yet stored clamp nothing.
+						if ( rangeL[i, type] < rangeH[i, type] && Utility.Str2Float(txtSourceLow0.Text) < rangeL[i, type] )
 						{
 							txtSourceLow0.Text = rangeL[i, type].ToString();
 						}
-						if ( Utility.Str2Float(txtSourceHigh0.Text) > rangeH[i, type] )
+						if ( rangeL[i, type] < rangeH[i, type] && Utility.Str2Float(txtSourceHigh0.Text) > rangeH[i, type] )
 						{
 							txtSourceHigh0.Text = rangeH[i, type].ToString();
 						}
@@ -183,11 +183,11 @@ namespace LANNOTRA
 							txtSourceLow1.Text  = txtSourceHigh1.Text;
 							txtSourceHigh1.Text = temp;
 						}
-						if ( Utility.Str2Float(txtSourceLow1.Text) < rangeL[i, type] )
+						if ( rangeL[i, type] < rangeH[i, type] && Utility.Str2Float(txtSourceLow1.Text) < rangeL[i, type] )
 						{
 							txtSourceLow1.Text = rangeL[i, type].ToString();
 						}
-						if ( Utility.Str2Float(txtSourceHigh1.Text) > rangeH[i, type] )
+						if ( rangeL[i, type] < rangeH[i, type] && Utility.Str2Float(txtSourceHigh1.Text) > rangeH[i, type] )
 						{
 							txtSourceHigh1.Text = rangeH[i, type].ToString();
 						}
@@ -342,10 +342,9 @@ namespace LANNOTRA
 						{
 							change = true;
 						}
-						// change is never cleared inside the loop. Once one channel's type
-						// differs, every later channel is also reset to its type's full range, and
-						// UpdateLinear runs after the loop.
-						if ( change )
+						// Only a channel whose type differs is reset to its type's full range;
+						// change stays set, and UpdateLinear runs after the loop.
+						if ( type != this.channelTypeCode[i] )
 						{
 							if ( gIO.useProtocol < 1 )
 							{
@@ -682,42 +681,42 @@ namespace LANNOTRA
 								}
 							}
 						}
-						// This runs on every call after the first, whether the type changed or
-						// not. It overwrites the limits for types 0 to 6 with these values, so
-						// these are what the clamp in UpdateLinear uses for those types, whichever
-						// protocol branch ran above. With useProtocol 0 and type 0, for example,
-						// the stored source range ends as [-15000, 15000] while the text boxes
-						// were reset to [-15, 15].
-						switch ( type )
+						// With a universal protocol this runs on every call after the first, whether
+						// the type changed or not, so the clamp in UpdateLinear has the limits for
+						// types 0 to 6. Protocol 0 keeps the limits that the reset above stored.
+						if ( gIO.useProtocol >= 1 )
 						{
-							case 0:
-								rangeL[i, type] = -15000;
-								rangeH[i, type] = 15000;
-								break;
-							case 1:
-								rangeL[i, type] = -5000;
-								rangeH[i, type] = 5000;
-								break;
-							case 2:
-								rangeL[i, type] = -10000;
-								rangeH[i, type] = 10000;
-								break;
-							case 3:
-								rangeL[i, type] = -5000;
-								rangeH[i, type] = 5000;
-								break;
-							case 4:
-								rangeL[i, type] = -10000;
-								rangeH[i, type] = 10000;
-								break;
-							case 5:
-								rangeL[i, type] = -25000;
-								rangeH[i, type] = 25000;
-								break;
-							case 6:
-								rangeL[i, type] = -20000;
-								rangeH[i, type] = 20000;
-								break;
+							switch ( type )
+							{
+								case 0:
+									rangeL[i, type] = -15000;
+									rangeH[i, type] = 15000;
+									break;
+								case 1:
+									rangeL[i, type] = -5000;
+									rangeH[i, type] = 5000;
+									break;
+								case 2:
+									rangeL[i, type] = -10000;
+									rangeH[i, type] = 10000;
+									break;
+								case 3:
+									rangeL[i, type] = -5000;
+									rangeH[i, type] = 5000;
+									break;
+								case 4:
+									rangeL[i, type] = -10000;
+									rangeH[i, type] = 10000;
+									break;
+								case 5:
+									rangeL[i, type] = -25000;
+									rangeH[i, type] = 25000;
+									break;
+								case 6:
+									rangeL[i, type] = -20000;
+									rangeH[i, type] = 20000;
+									break;
+							}
 						}
 					}
 					// channelTypeCode holds the array passed to the constructor, so this write

@@ -97,10 +97,16 @@ namespace Tests
 		{
 			Module module = new Module(0, 2);
 			module.linearMode = true;
+			module.values[0, 0] = -2;
+			module.values[0, 1] = 2;
 			LinearCtrl panel = Open(Connect(module.port, "87016", 0), new byte[] { 0, 0 });
-			// From the second call on the limits for type 0 are [-15000, 15000].
+			// No limits are known yet, so the module's pair is sent back unclamped.
+			Click(panel);
+			Assert.Equal(new float[,] { { -2, 2, 0, 0 }, { 0, 0, 0, 0 } }, module.values);
+
+			// Channel 0 turns to type 1, whose protocol 0 limits are [-50, 50] mV.
 			panel.UpdateLinearMap(new byte[] { 0, 0 });
-			panel.UpdateLinearMap(new byte[] { 0, 0 });
+			panel.UpdateLinearMap(new byte[] { 1, 0 });
 
 			Enter(panel, "txtSourceLow0", "20000");
 			Enter(panel, "txtSourceHigh0", "-30000");
@@ -112,9 +118,9 @@ namespace Tests
 			Enter(panel, "txtTargetHigh1", "6");
 			Click(panel);
 
-			Assert.Equal(new float[,] { { -15000, 15000, 1.5f, -4 }, { 3, 4, 5, 6 } }, module.values);
-			Assert.Equal("-15000.000", Text(panel, "txtSourceLow0"));
-			Assert.Equal("+15000.000", Text(panel, "txtSourceHigh0"));
+			Assert.Equal(new float[,] { { -50, 50, 1.5f, -4 }, { 3, 4, 5, 6 } }, module.values);
+			Assert.Equal("-050.000", Text(panel, "txtSourceLow0"));
+			Assert.Equal("+050.000", Text(panel, "txtSourceHigh0"));
 			Assert.Equal("+001.500", Text(panel, "txtTargetLow0"));
 			Assert.Equal("+006.000", Text(panel, "txtTargetHigh1"));
 		}
@@ -130,6 +136,12 @@ namespace Tests
 			Enter(panel, "txtSourceHigh0", "3");
 			panel.UpdateLinearMap(new byte[] { 0, 0 });
 			Assert.Equal(0, module.values[0, 1]);
+
+			// Only channel 0 changes: channel 1 keeps its values and label.
+			Enter(panel, "txtTargetHigh1", "7");
+			panel.UpdateLinearMap(new byte[] { 5, 0 });
+			Assert.Equal("CH:1", Text(panel, "lbLinearCh1"));
+			Assert.Equal(new float[,] { { -2.5f, 2.5f, -2.5f, 2.5f }, { 0, 0, 0, 7 } }, module.values);
 
 			panel.UpdateLinearMap(new byte[] { 5, 1 });
 			Assert.Equal("[a,b] must between [-2.5, 2.5] V", Text(panel, "lbLinearCh0"));
