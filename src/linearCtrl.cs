@@ -130,7 +130,7 @@ namespace LANNOTRA
 		private void UpdateLinear()
 		{
 			short type = 0;
-			CmdDebug cmdDebug = new CmdDebug( "SetLinearModeStatus" );
+			CmdDebug cmdDebug;
 
 			// Offline, values are always sent; online, only while mapping is enabled.
 			if ( ckLinearMap.Checked || gIO.isOffline )
@@ -212,11 +212,11 @@ namespace LANNOTRA
 				CmdDebug cmdDebug = new CmdDebug( "SetLinearModeStatus" );
 				if ( ckLinearMap.Checked )
 				{
-					result = AIProtocol.SetLinearModeStatus(gIO, ref cmdDebug, (byte)0x01);
+					result = AIProtocol.SetLinearModeStatus(gIO, ref cmdDebug, 0x01);
 				}
 				else
 				{
-					result = AIProtocol.SetLinearModeStatus(gIO, ref cmdDebug, (byte)0x00);
+					result = AIProtocol.SetLinearModeStatus(gIO, ref cmdDebug, 0x00);
 				}
 				// A failed write leaves the checkbox in the user's new state without reading the
 				// device again.
@@ -277,10 +277,10 @@ namespace LANNOTRA
 						// protocols show the float's default ToString.
 						if ( gIO.useProtocol == 0 )
 						{
-							txtSourceLow0.Text  = String.Format( "{0}", Utility.Float2Str( a, 3, 3) );
-							txtSourceHigh0.Text = String.Format( "{0}", Utility.Float2Str( b, 3, 3) );
-							txtTargetLow0.Text  = String.Format( "{0}", Utility.Float2Str( c, 3, 3) );
-							txtTargetHigh0.Text = String.Format( "{0}", Utility.Float2Str( d, 3, 3) );
+							txtSourceLow0.Text  = Utility.Float2Str( a, 3, 3);
+							txtSourceHigh0.Text = Utility.Float2Str( b, 3, 3);
+							txtTargetLow0.Text  = Utility.Float2Str( c, 3, 3);
+							txtTargetHigh0.Text = Utility.Float2Str( d, 3, 3);
 						}
 						else
 						{
@@ -294,10 +294,10 @@ namespace LANNOTRA
 					{
 						if ( gIO.useProtocol == 0 )
 						{
-							txtSourceLow1.Text  = String.Format( "{0}", Utility.Float2Str( a, 3, 3) );
-							txtSourceHigh1.Text = String.Format( "{0}", Utility.Float2Str( b, 3, 3) );
-							txtTargetLow1.Text  = String.Format( "{0}", Utility.Float2Str( c, 3, 3) );
-							txtTargetHigh1.Text = String.Format( "{0}", Utility.Float2Str( d, 3, 3) );
+							txtSourceLow1.Text  = Utility.Float2Str( a, 3, 3);
+							txtSourceHigh1.Text = Utility.Float2Str( b, 3, 3);
+							txtTargetLow1.Text  = Utility.Float2Str( c, 3, 3);
+							txtTargetHigh1.Text = Utility.Float2Str( d, 3, 3);
 						}
 						else
 						{
