@@ -338,14 +338,11 @@ namespace LANNOTRA
 					// is reset or sent until a later call sees a type differ from the stored one.
 					if ( !firstLoop )
 					{
+						// Only a channel whose type differs is reset to its type's full range;
+						// change makes UpdateLinear run once after the loop.
 						if ( type != this.channelTypeCode[i] )
 						{
 							change = true;
-						}
-						// Only a channel whose type differs is reset to its type's full range;
-						// change stays set, and UpdateLinear runs after the loop.
-						if ( type != this.channelTypeCode[i] )
-						{
 							if ( gIO.useProtocol < 1 )
 							{
 								// For mv, mA
